@@ -7,13 +7,13 @@ namespace GameDataEditor
     /// One level's record: unlock flag, hp, time and three star thresholds, saved under
     /// "&lt;key&gt;_&lt;field&gt;" like the other records.
     /// </summary>
-    public class GDESheet1Data : IGDEData
+    public class GDELevelDataData : IGDEData
     {
-        public GDESheet1Data()
+        public GDELevelDataData()
         {
             _key = string.Empty;
         }
-        public GDESheet1Data( string key )
+        public GDELevelDataData( string key )
         {
             _key = key;
         }
