@@ -1,10 +1,12 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 
 namespace GameDataEditor
 {
     /// <summary>
-    /// One level's record: unlock flag, hp, time and three star thresholds, saved under
+    /// One level's record: unlock flag, hp, time, three star thresholds, the level's money and
+    /// the price of each pickup, the best stars and the car's path, saved under
     /// "&lt;key&gt;_&lt;field&gt;" like the other records.
     /// </summary>
     public class GDELevelDataData : IGDEData
@@ -29,6 +31,10 @@ namespace GameDataEditor
         static string g3stKey = "g3st";
         static string g2stKey = "g2st";
         static string g1stKey = "g1st";
+        static string moneyKey = "money";
+        static string exmoneyKey = "exmoney";
+        static string nowStarsKey = "nowStars";
+        static string positionsKey = "positions";
         
 		// Private Variables
 		bool _isunlcok;
@@ -37,6 +43,9 @@ namespace GameDataEditor
 		float _g3st;
 		float _g2st;
 		float _g1st;
+		int _money;
+		int _exmoney;
+		int _nowStars;
 		
         public bool isunlcok
         {
@@ -130,6 +139,57 @@ namespace GameDataEditor
                 }
             }
         }
+        public int money
+        {
+            get
+            {
+                return _money;
+            }
+            set
+            {
+                if (_money != value)
+                {
+                    _money = value;
+                    GDEDataManager.SetInt( _key + "_" + moneyKey, _money );
+                }
+            }
+        }
+        public int exmoney
+        {
+            get
+            {
+                return _exmoney;
+            }
+            set
+            {
+                if (_exmoney != value)
+                {
+                    _exmoney = value;
+                    GDEDataManager.SetInt( _key + "_" + exmoneyKey, _exmoney );
+                }
+            }
+        }
+        public int nowStars
+        {
+            get
+            {
+                return _nowStars;
+            }
+            set
+            {
+                if (_nowStars != value)
+                {
+                    _nowStars = value;
+                    GDEDataManager.SetInt( _key + "_" + nowStarsKey, _nowStars );
+                }
+            }
+        }
+
+        public List<Vector3> positions;
+        public void Set_positions()
+        {
+            GDEDataManager.SetVector3List( _key + "_" + positionsKey, positions );
+        }
 
 		/// <summary>
 		/// Editor values first, then saved values on top; swapping the two steps would let editor
@@ -149,6 +209,10 @@ namespace GameDataEditor
 			dict.TryGetFloat( g3stKey , out _g3st );
 			dict.TryGetFloat( g2stKey , out _g2st );
 			dict.TryGetFloat( g1stKey , out _g1st );
+			dict.TryGetInt( moneyKey , out _money );
+			dict.TryGetInt( exmoneyKey , out _exmoney );
+			dict.TryGetInt( nowStarsKey , out _nowStars );
+			dict.TryGetVector3List( positionsKey , out positions );
 			LoadFromSavedData(dataKey);
 		}
 
@@ -165,6 +229,10 @@ namespace GameDataEditor
 			_g3st = GDEDataManager.GetFloat( _key + "_" + g3stKey, _g3st );
 			_g2st = GDEDataManager.GetFloat( _key + "_" + g2stKey, _g2st );
 			_g1st = GDEDataManager.GetFloat( _key + "_" + g1stKey, _g1st );
+			_money = GDEDataManager.GetInt( _key + "_" + moneyKey, _money );
+			_exmoney = GDEDataManager.GetInt( _key + "_" + exmoneyKey, _exmoney );
+			_nowStars = GDEDataManager.GetInt( _key + "_" + nowStarsKey, _nowStars );
+			positions = GDEDataManager.GetVector3List( _key + "_" + positionsKey, positions );
 		}
 
 		/// <summary>
@@ -181,6 +249,10 @@ namespace GameDataEditor
 		public void Reset_hp()
 		{
 			GDEDataManager.ResetToDefault( _key, hpKey );
+			GDEDataManager.ResetToDefault( _key, moneyKey );
+			GDEDataManager.ResetToDefault( _key, exmoneyKey );
+			GDEDataManager.ResetToDefault( _key, nowStarsKey );
+			GDEDataManager.ResetToDefault( _key, positionsKey );
 			Dictionary<string, object> values;
 			GDEDataManager.Get(_key, out values);
 			values.TryGetInt(hpKey, out _hp);
@@ -226,6 +298,10 @@ namespace GameDataEditor
 			GDEDataManager.ResetToDefault( _key, g2stKey );
 			GDEDataManager.ResetToDefault( _key, g1stKey );
 			GDEDataManager.ResetToDefault( _key, hpKey );
+			GDEDataManager.ResetToDefault( _key, moneyKey );
+			GDEDataManager.ResetToDefault( _key, exmoneyKey );
+			GDEDataManager.ResetToDefault( _key, nowStarsKey );
+			GDEDataManager.ResetToDefault( _key, positionsKey );
 			Dictionary<string, object> values;
 			GDEDataManager.Get(_key, out values);
 			LoadFromDict(_key, values);
