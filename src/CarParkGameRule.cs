@@ -120,6 +120,8 @@ public class CarParkGameRule : MonoBehaviour
             userCar = player.GetComponent<RCCCarControllerV2>();
             followCamera.target = player.transform;
         }
+        player.transform.position = FollowTarget.transform.position;
+        player.transform.rotation = FollowTarget.transform.rotation;
         // Start marker is removed after the player is placed.
         Destroy(FollowTarget);
         missionCount = GameObject.FindGameObjectsWithTag("MissionPoint").Length;
