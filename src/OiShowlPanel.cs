@@ -150,8 +150,13 @@ public class OiShowlPanel : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// Fuel drains only while the level runs: not before the start light ends, nor after a win or
+    /// a fail. The pause menu stops the drain by stopping time.
+    /// </summary>
     void FreashReduce()
     {
+        OilAdder.GetSington().decreaseOil = !CarParkGameRule.single.isPause && !CarParkGameRule.single.isFail;
     }
 
     //刷新数据

@@ -138,6 +138,7 @@ public class OilAddCanvas : ZallalinComponent
         DarkTonic.MasterAudio.MasterAudio.PlaySound("Buy");
         // The award is added as fuel units; the default of 50 is 50% only when MaxOil is 100.
         OilAdder.GetSington().WatchADsdPlayerLife(watchAdAwardPesent);
+        OilAdder.GetSington().postOnBuyOil = true;
         Destroy(this.gameObject);
     }
 
@@ -151,8 +152,8 @@ public class OilAddCanvas : ZallalinComponent
 
     public void OnClose()
     {
-        // Closing re-arms the empty-tank post. The success paths above destroy the dialog without
-        // touching it.
+        // Closing re-arms the empty-tank post, as the ad refill does; after the real-money buy the
+        // tank no longer drains.
         OilAdder.GetSington().postOnBuyOil = true;
         Destroy(this.gameObject);
     }

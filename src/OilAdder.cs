@@ -72,8 +72,9 @@ public class OilAdder : ZallalinComponent
 
     void Update()
     {
-
-
+        // Seconds left of the 24-hour time saved with the real-money buy; 0 once it has passed.
+        futureTime_24Hour = double.Parse(PlayerPrefs.GetString(futureTime_24Hour_Oil, "0"));
+        RemainTime_24Hour = Mathf.Max(0, (float)(futureTime_24Hour - ((System.DateTime.Now.DayOfYear * 24 * 60 * 60) + System.DateTime.Now.TimeOfDay.TotalSeconds)));
 
         //检查增加生命
         if (this.CanUpdateOil())
@@ -237,8 +238,8 @@ public class OilAdder : ZallalinComponent
             else
             {
 				Main.Sington().GetUserData().gameOil = 0;
-                // postOnBuyOil allows a single post per empty tank. OilAddCanvas.OnClose sets it
-                // back to true.
+                // postOnBuyOil allows a single post per empty tank. OilAddCanvas sets it back to
+                // true when the dialog is closed or refilled by an ad.
                 if (postOnBuyOil)
                 {
                     
@@ -293,8 +294,7 @@ public class OilAdder : ZallalinComponent
     }
     public void SetTime(Text text, float time)
     {
-        // "mm:ss" under an hour, "hh:mm:ss" otherwise. TimeSpan.Hours wraps at 24, so 90000 s
-        // shows "01:00:00".
+        // "mm:ss" under an hour, "hh:mm:ss" otherwise, in whole hours: 90000 s shows "25:00:00".
         if (time < 3600)
         {
             int min = (int)(time / 60);
@@ -305,7 +305,7 @@ public class OilAdder : ZallalinComponent
         {
             System.TimeSpan t = System.TimeSpan.FromSeconds(time);
             text.text = string.Format("{0:D2}:{1:D2}:{2:D2}",
-                           t.Hours,
+                           (int)t.TotalHours,
                            t.Minutes,
                            t.Seconds);
         }
