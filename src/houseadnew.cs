@@ -18,6 +18,8 @@ public class houseadnew : ZallalinComponent
 	public float showChangce = 1f;
 	[Header("数据保存的key:")]
 	public string saveKey = "Ad";
+	[Header("广告服务器地址:")]
+	public string serviceUrl = "ads.adserver.example";
 	void Awake ()
 	{
 		name = "housead";
@@ -57,7 +59,6 @@ public class houseadnew : ZallalinComponent
 	}
 	IEnumerator loadbanner ()
 	{
-		string serviceUrl = "ads.adserver.example";
 		print (" loadhttp://" + serviceUrl + "/md.request.php?s="+bannerid+"&o=YOUR_O_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		WWW www = new WWW ("http://" + serviceUrl + "/md.request.php?s="+bannerid+"&o=YOUR_O_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		yield return www;
