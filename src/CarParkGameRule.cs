@@ -564,6 +564,7 @@ public class CarParkGameRule : MonoBehaviour
     }
     public void OnNextLevel()
     {
+        TimeManager.scale = 1;
         // With no next level, goes back to the cover scene instead.
         if (Main.Sington().GetNowLevelData(Main.Sington().GetUserData().nowlevel + 1) == null)
         {
