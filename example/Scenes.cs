@@ -259,7 +259,7 @@ public static class Scenes
         zone.AddComponent<BoxCollider>().isTrigger = true;
         zone.AddComponent<CameraTriggerInfo>().index = 2;
 
-        RoadPoint[] road = Enumerable.Range(1, 3).Select(i => Add<RoadPoint>("RoadPoint" + i, level, 50, i * 20)).ToArray();
+        RoadPoint[] road = Enumerable.Range(1, 3).Select(i => Add<RoadPoint>("RoadPoint" + i, level, i == 1 ? 50 : 60, i * 20)).ToArray();
         road[0].next = road[1];
         road[1].next = road[2];
         AICar traffic = Add<AICar>("Traffic", level, 50, 0);
