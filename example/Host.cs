@@ -77,7 +77,7 @@ public static class Host
                 default: Console.WriteLine("Commands: wait S, tap PATH METHOD [ARG], press PATH, post NAME, axis NAME VALUE, velocity PATH X Y Z, trigger PATH OTHER enter|exit, ground PATH OTHER|none, scene NAME, show [PATH], prefs, quit"); return;
             }
         }
-        catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException)
+        catch (Exception e)
         {
             Console.WriteLine(e.Message);
             return;

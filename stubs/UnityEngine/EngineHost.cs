@@ -105,7 +105,7 @@ namespace UnityEngine
                 if (!mb.awoken && !mb.destroyed)
                 {
                     mb.awoken = true;
-                    Call(mb, "Awake", null, false);
+                    Call(mb, "Awake", null);
                 }
             foreach (Transform child in go.transform.children.ToList()) Awaken(child.gameObject);
         }
@@ -113,21 +113,23 @@ namespace UnityEngine
         /// <summary>
         /// Calls a method by name with one argument or none; exceptions are logged, as Unity does.
         /// </summary>
-        internal static bool Call(Component target, string name, object value, bool withArgument)
+        internal static bool Call(Component target, string name, object value)
         {
             MethodInfo method = Method(target.GetType(), name);
             if (method == null) return false;
             ParameterInfo[] parameters = method.GetParameters();
             object[] args = new object[parameters.Length];
-            if (parameters.Length == 1)
+            try
             {
-                Type type = parameters[0].ParameterType;
-                if (value == null) args[0] = parameters[0].HasDefaultValue ? parameters[0].DefaultValue : null;
-                else if (type.IsInstanceOfType(value)) args[0] = value;
-                else args[0] = Convert.ChangeType(value, type);
+                if (parameters.Length == 1)
+                {
+                    Type type = parameters[0].ParameterType;
+                    if (value == null) args[0] = parameters[0].HasDefaultValue ? parameters[0].DefaultValue : null;
+                    else args[0] = type.IsInstanceOfType(value) ? value : Convert.ChangeType(value, type);
+                }
+                method.Invoke(target, args);
             }
-            try { method.Invoke(target, args); }
-            catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
+            catch (Exception e) { Debug.LogException(e is TargetInvocationException ? e.InnerException : e); }
             return true;
         }
 
@@ -156,7 +158,7 @@ namespace UnityEngine
                 foreach (MonoBehaviour mb in Behaviours().Where(mb => !mb.started).ToList())
                 {
                     mb.started = true;
-                    Call(mb, "Start", null, false);
+                    Call(mb, "Start", null);
                 }
             Time.deltaTime = Time.fixedDeltaTime;
             for (fixedTime += frameDelta; fixedTime >= Time.fixedDeltaTime; fixedTime -= Time.fixedDeltaTime)
@@ -171,7 +173,7 @@ namespace UnityEngine
                 if (p.owner.destroyed || p.due <= Time.time)
                 {
                     invokes.Remove(p);
-                    if (!p.owner.destroyed) Call(p.owner, p.method, null, false);
+                    if (!p.owner.destroyed) Call(p.owner, p.method, null);
                 }
             foreach (Coroutine c in coroutines.ToList())
             {
@@ -191,7 +193,7 @@ namespace UnityEngine
         static void Send(string message)
         {
             foreach (MonoBehaviour mb in Behaviours().ToList())
-                if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, message, null, false);
+                if (mb.started && mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, message, null);
         }
 
         /// <summary>One step of a coroutine; false once it has ended.</summary>

@@ -214,7 +214,7 @@ namespace UnityEngine
         {
             bool received = false;
             foreach (Component c in components.ToList())
-                if (!c.destroyed && EngineHost.Call(c, methodName, value, true)) received = true;
+                if (!c.destroyed && EngineHost.Call(c, methodName, value)) received = true;
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
