@@ -128,7 +128,7 @@ public static class Host
     static string Value(object value)
     {
         if (value is string s) return "\"" + s + "\"";
-        if (value is Array array) return "[" + string.Join(" ", array.Cast<object>().Select(Value)) + "]";
+        if (value is System.Collections.IEnumerable items) return "[" + string.Join(" ", items.Cast<object>().Select(Value)) + "]";
         if (value is UnityEngine.Object o) return o == null ? "null" : o.name;
         return value == null ? "null" : value.ToString();
     }

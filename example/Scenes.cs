@@ -256,7 +256,7 @@ public static class Scenes
 
         GameObject zone = Node("CamZone", level, 30, 0);
         zone.tag = "CAM";
-        zone.AddComponent<BoxCollider>().isTrigger = true;
+        zone.AddComponent<BoxCollider>();
         zone.AddComponent<CameraTriggerInfo>().index = 2;
 
         RoadPoint[] road = Enumerable.Range(1, 3).Select(i => Add<RoadPoint>("RoadPoint" + i, level, i == 1 ? 50 : 60, i * 20)).ToArray();
@@ -265,7 +265,7 @@ public static class Scenes
         AICar traffic = Add<AICar>("Traffic", level, 50, 0);
         traffic.gameObject.AddComponent<Rigidbody>();
         traffic.point = road[0];
-        Add<DangerTriger>("Danger", level, 60, 0).gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        Add<DangerTriger>("Danger", level, 60, 0).gameObject.AddComponent<BoxCollider>();
         return level;
     }
 

@@ -30,10 +30,10 @@ namespace DG.Tweening
 
     public static class DOVirtual
     {
-        /// <summary>Calls callback after delay seconds, of unscaled time unless ignoreTimeScale is false.</summary>
-        public static Tween DelayedCall(float delay, TweenCallback callback, bool ignoreTimeScale = true)
+        /// <summary>Calls callback after delay seconds of unscaled time.</summary>
+        public static Tween DelayedCall(float delay, TweenCallback callback)
         {
-            return DOTween.Add(new Tween { unscaled = ignoreTimeScale, duration = delay, onComplete = callback });
+            return DOTween.Add(new Tween { unscaled = true, duration = delay, onComplete = callback });
         }
     }
 

@@ -42,7 +42,7 @@ namespace UnityEngine
             resources.Clear();
             PlayerPrefs.DeleteAll();
             Errors.Clear();
-            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = fixedTime = 0;
+            Time.time = Time.unscaledTime = Time.deltaTime = fixedTime = 0;
             Time.timeScale = 1;
             Application.loadedLevelName = string.Empty;
         }
@@ -149,7 +149,6 @@ namespace UnityEngine
         public static void Step(float dt)
         {
             frameCount++;
-            Time.unscaledDeltaTime = dt;
             Time.unscaledTime += dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
@@ -226,7 +225,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time, deltaTime, unscaledTime, unscaledDeltaTime;
+        public static float time, deltaTime, unscaledTime;
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
     }

@@ -87,7 +87,6 @@ namespace UnityEngine
         }
 
         internal void Wait() { request.Wait(); }
-        public bool isDone { get { return request.IsCompleted; } }
         public byte[] bytes { get { Wait(); return data; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public string error { get { Wait(); return failure; } }
@@ -137,7 +136,7 @@ namespace UnityEngine
     public class Material : Object { }
     public class PhysicMaterial : Object { }
     public class Animator : Behaviour { }
-    public struct WheelFrictionCurve { public float extremumSlip, extremumValue, asymptoteSlip, asymptoteValue, stiffness; }
+    public struct WheelFrictionCurve { }
 
     /// <summary>Plays by printing what it plays.</summary>
     public class AudioSource : Behaviour
@@ -156,7 +155,6 @@ namespace UnityEngine
 
     public class SpriteRenderer : Behaviour
     {
-        public Sprite sprite;
         public Color color = Color.white;
     }
 
@@ -182,7 +180,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool isTrigger;
         public PhysicMaterial material;
     }
 
