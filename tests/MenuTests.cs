@@ -116,7 +116,10 @@ public class MenuTests : Play
         Run("tap DailyBonus OpenWindow", "tap DailyBonus ClaimDaily");
         Assert.Null(Find("DailyBonus/Claim"));
         Assert.NotNull(Find("DailyBonus/ADClaim"));
+        Transform day1 = Find("DailyBonus/Day1").transform;
+        Assert.Equal(7, day1.childCount);
         Run("wait 2.9");
+        Assert.Equal(6, day1.childCount);
         Assert.Equal(1000, User.money);
         Run("wait 0.2");
         Assert.Equal(1100, User.money);
