@@ -72,7 +72,8 @@ public class OilAdder : ZallalinComponent
 
     void Update()
     {
-        // Seconds left of the 24-hour time saved with the real-money buy; 0 once it has passed.
+        // Seconds left until the saved 24-hour time (set at the first start and by the real-money
+        // buy); 0 once it has passed.
         futureTime_24Hour = double.Parse(PlayerPrefs.GetString(futureTime_24Hour_Oil, "0"));
         RemainTime_24Hour = Mathf.Max(0, (float)(futureTime_24Hour - ((System.DateTime.Now.DayOfYear * 24 * 60 * 60) + System.DateTime.Now.TimeOfDay.TotalSeconds)));
 

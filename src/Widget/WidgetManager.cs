@@ -37,7 +37,10 @@ namespace milaTor.Widget
         {
             widgets.RemoveAll(widget => widget == null);
             GameObject found = reuse ? widgets.Find(widget => widget.name == name.ToString()) : null;
-            widgets.Remove(found);
+            if (found != null)
+            {
+                widgets.Remove(found);
+            }
             if (closeOthers)
             {
                 widgets.ForEach(widget => Object.Destroy(widget));
