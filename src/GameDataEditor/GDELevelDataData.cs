@@ -249,10 +249,6 @@ namespace GameDataEditor
 		public void Reset_hp()
 		{
 			GDEDataManager.ResetToDefault( _key, hpKey );
-			GDEDataManager.ResetToDefault( _key, moneyKey );
-			GDEDataManager.ResetToDefault( _key, exmoneyKey );
-			GDEDataManager.ResetToDefault( _key, nowStarsKey );
-			GDEDataManager.ResetToDefault( _key, positionsKey );
 			Dictionary<string, object> values;
 			GDEDataManager.Get(_key, out values);
 			values.TryGetInt(hpKey, out _hp);

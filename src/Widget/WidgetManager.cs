@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace milaTor.Widget
@@ -9,12 +8,11 @@ namespace milaTor.Widget
     }
 
     /// <summary>
-    /// Opens widgets, panels made from the prefab "Widgets/&lt;name&gt;", one above the other.
+    /// Opens widgets, panels made from the prefab "Widgets/&lt;name&gt;".
     /// </summary>
     public class WidgetManager
     {
         private static WidgetManager instance;
-        private List<GameObject> widgets = new List<GameObject>();
 
         public static WidgetManager Instance
         {
@@ -29,34 +27,14 @@ namespace milaTor.Widget
         }
 
         /// <summary>
-        /// Puts the widget on top. active: it shows at once; hideBelow: the widget under it is
-        /// hidden; closeOthers: every other widget is removed first; reuse: an open widget of that
-        /// name comes to the top instead of a new one.
+        /// Makes the widget from the prefab "Widgets/&lt;name&gt;", names it, and shows it when
+        /// active is set. hideBelow, closeOthers and reuse are not used.
         /// </summary>
         public void Push(WidgetName name, bool active, bool hideBelow, bool closeOthers, bool reuse)
         {
-            widgets.RemoveAll(widget => widget == null);
-            GameObject found = reuse ? widgets.Find(widget => widget.name == name.ToString()) : null;
-            if (found != null)
-            {
-                widgets.Remove(found);
-            }
-            if (closeOthers)
-            {
-                widgets.ForEach(widget => Object.Destroy(widget));
-                widgets.Clear();
-            }
-            if (hideBelow && widgets.Count > 0)
-            {
-                widgets[widgets.Count - 1].SetActive(false);
-            }
-            if (found == null)
-            {
-                found = (GameObject)Object.Instantiate(Resources.Load("Widgets/" + name));
-                found.name = name.ToString();
-            }
-            found.SetActive(active);
-            widgets.Add(found);
+            GameObject widget = (GameObject)Object.Instantiate(Resources.Load("Widgets/" + name));
+            widget.name = name.ToString();
+            widget.SetActive(active);
         }
     }
 }
