@@ -126,7 +126,7 @@ public class OilAddCanvas : ZallalinComponent
         // gauges to ∞. The tank is then filled to MaxOil.
         PlayerPrefs.SetInt(OilAdder.GetSington().realMoneyBuy_Oil, 1);
         PlayerPrefs.SetInt("isForEverOil", 1);
-        PlayerPrefs.SetString(OilAdder.GetSington().futureTime_24Hour_Oil, ((System.DateTime.Now.DayOfYear * 24 * 60 * 60) + (System.DateTime.Now.TimeOfDay.TotalSeconds + 24 * 3600)).ToString());
+        PlayerPrefs.SetString(OilAdder.GetSington().futureTime_24Hour_Oil, (((System.DateTime.Now.Date - new System.DateTime(1970, 1, 1)).TotalSeconds) + (System.DateTime.Now.TimeOfDay.TotalSeconds + 24 * 3600)).ToString());
         OilAdder.GetSington().WatchADsdPlayerLife(Main.Sington().GetUserData().MaxOil);
 
         Destroy(this.gameObject);

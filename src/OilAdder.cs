@@ -52,10 +52,10 @@ public class OilAdder : ZallalinComponent
         {
             PlayerPrefs.SetInt("fristStart_Oil", 1);
 
-            // Timestamps count seconds as DayOfYear * 86400 plus seconds into the day. Day 10 at
-            // 01:00 gives 867600.
-            PlayerPrefs.SetString(lastRemainTime_Oil, ((System.DateTime.Now.DayOfYear * 24 * 60 * 60) + (System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime)).ToString());
-            PlayerPrefs.SetString(this.futureTime_24Hour_Oil, ((System.DateTime.Now.DayOfYear * 24 * 60 * 60) + (System.DateTime.Now.TimeOfDay.TotalSeconds + WaitTime_24Hour)).ToString());
+            // Timestamps count seconds from 1970-01-01 to the start of the day plus seconds into
+            // the day, so they keep rising across a new year.
+            PlayerPrefs.SetString(lastRemainTime_Oil, (((System.DateTime.Now.Date - new System.DateTime(1970, 1, 1)).TotalSeconds) + (System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime)).ToString());
+            PlayerPrefs.SetString(this.futureTime_24Hour_Oil, (((System.DateTime.Now.Date - new System.DateTime(1970, 1, 1)).TotalSeconds) + (System.DateTime.Now.TimeOfDay.TotalSeconds + WaitTime_24Hour)).ToString());
             PlayerPrefs.SetInt(realMoneyBuy_Oil, 0);
 
 
@@ -75,7 +75,7 @@ public class OilAdder : ZallalinComponent
         // Seconds left until the saved 24-hour time (set at the first start and by the real-money
         // buy); 0 once it has passed.
         futureTime_24Hour = double.Parse(PlayerPrefs.GetString(futureTime_24Hour_Oil, "0"));
-        RemainTime_24Hour = Mathf.Max(0, (float)(futureTime_24Hour - ((System.DateTime.Now.DayOfYear * 24 * 60 * 60) + System.DateTime.Now.TimeOfDay.TotalSeconds)));
+        RemainTime_24Hour = Mathf.Max(0, (float)(futureTime_24Hour - (((System.DateTime.Now.Date - new System.DateTime(1970, 1, 1)).TotalSeconds) + System.DateTime.Now.TimeOfDay.TotalSeconds)));
 
         //检查增加生命
         if (this.CanUpdateOil())
@@ -84,19 +84,19 @@ public class OilAdder : ZallalinComponent
 
             // Next-unit due time minus now. Positive means seconds left; negative means seconds
             // overdue.
-            float passtime = (float)(lastLifeTime - ((System.DateTime.Now.DayOfYear * 24 * 60 * 60) + (System.DateTime.Now.TimeOfDay.TotalSeconds)));
+            float passtime = (float)(lastLifeTime - (((System.DateTime.Now.Date - new System.DateTime(1970, 1, 1)).TotalSeconds) + (System.DateTime.Now.TimeOfDay.TotalSeconds)));
             if (passtime < -oneLifeWaitTime)
             {
 
 
-                // Whole intervals elapsed, for example while the app was closed. At 36 s per unit,
-                // 100 s overdue adds 2 units, and the remainder is dropped when the due time is
-                // rescheduled from now.
-                int count = ((int)Mathf.Abs((passtime / oneLifeWaitTime)));
+                // The unit that was due plus the whole intervals elapsed since, for example while the
+                // app was closed. At 36 s per unit, 100 s overdue adds 3 units, and the remainder is
+                // dropped when the due time is rescheduled from now.
+                int count = ((int)Mathf.Abs((passtime / oneLifeWaitTime))) + 1;
 
                 this.AddPlayerLife(count);
 
-                PlayerPrefs.SetString(lastRemainTime_Oil, ((System.DateTime.Now.DayOfYear * 24 * 60 * 60) + (System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime)).ToString());
+                PlayerPrefs.SetString(lastRemainTime_Oil, (((System.DateTime.Now.Date - new System.DateTime(1970, 1, 1)).TotalSeconds) + (System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime)).ToString());
                 lastLifeTime = System.Double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
 
 
@@ -107,7 +107,7 @@ public class OilAdder : ZallalinComponent
                 if (passtime <= 0)
                 {
                     this.AddPlayerLife(1);
-                    PlayerPrefs.SetString(lastRemainTime_Oil, ((System.DateTime.Now.DayOfYear * 24 * 60 * 60) + (System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime)).ToString());
+                    PlayerPrefs.SetString(lastRemainTime_Oil, (((System.DateTime.Now.Date - new System.DateTime(1970, 1, 1)).TotalSeconds) + (System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime)).ToString());
                     lastLifeTime = System.Double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
                 }
                 // Time to full is the missing units times the interval plus the time left. 10
@@ -118,12 +118,12 @@ public class OilAdder : ZallalinComponent
         else
         {
             remainAddoilTime = ((Main.Sington().GetUserData().MaxOil - Main.Sington().GetUserData().gameOil) * oneLifeWaitTime);
-            float passtime = (float)(lastLifeTime - ((System.DateTime.Now.DayOfYear * 24 * 60 * 60) + (System.DateTime.Now.TimeOfDay.TotalSeconds)));
+            float passtime = (float)(lastLifeTime - (((System.DateTime.Now.Date - new System.DateTime(1970, 1, 1)).TotalSeconds) + (System.DateTime.Now.TimeOfDay.TotalSeconds)));
             // While not refilling, the due time keeps moving forward, so the first unit arrives no
             // sooner than one interval after refilling resumes.
             if (passtime <= 0)
             {
-                PlayerPrefs.SetString(lastRemainTime_Oil, ((System.DateTime.Now.DayOfYear * 24 * 60 * 60) + (System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime)).ToString());
+                PlayerPrefs.SetString(lastRemainTime_Oil, (((System.DateTime.Now.Date - new System.DateTime(1970, 1, 1)).TotalSeconds) + (System.DateTime.Now.TimeOfDay.TotalSeconds + oneLifeWaitTime)).ToString());
 
                 lastLifeTime = System.Double.Parse(PlayerPrefs.GetString(lastRemainTime_Oil));
             }

@@ -4,7 +4,8 @@ using Xunit;
 
 public class FuelTests : Play
 {
-    static double Now { get { return System.DateTime.Now.DayOfYear * 24 * 60 * 60 + System.DateTime.Now.TimeOfDay.TotalSeconds; } }
+    static double Stamp(System.DateTime t) { return (t.Date - new System.DateTime(1970, 1, 1)).TotalSeconds + t.TimeOfDay.TotalSeconds; }
+    static double Now { get { return Stamp(System.DateTime.Now); } }
 
     [Fact]
     public void TankDrainsWhileTheLevelRunsAndWhenEmptyStopsTheBusAndOpensTheDialog()
@@ -45,6 +46,16 @@ public class FuelTests : Play
         Run("tap Cover OnFreeMode", "wait 0.1");
         Assert.Equal(100f, User.gameOil);
         Assert.Equal("100%", Text("OilPanel/Percent"));
+    }
+
+    [Fact]
+    public void TankRefillsFromADueTimeStoredOnTheLastDayOfLastYear()
+    {
+        PlayerPrefs.SetInt("fristStart_Oil", 1);
+        PlayerPrefs.SetString("lastRemainTime_Oil", Stamp(new System.DateTime(System.DateTime.Now.Year - 1, 12, 31, 23, 59, 0)).ToString());
+        User.gameOil = 80;
+        Run("tap Cover OnFreeMode", "wait 0.1");
+        Assert.Equal(100f, User.gameOil);
     }
 
     [Fact]
