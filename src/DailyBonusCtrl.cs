@@ -98,7 +98,7 @@ public class DailyBonusCtrl : GameWindowInterface {
 			if (day == -1) {
 				day = 0;
 				PlayerPrefs.SetInt (DayNumber, day);
-			} else if (System.DateTime.Now.DayOfYear - nowDay == 1) {
+			} else if (System.DateTime.Now.AddDays(-1).DayOfYear == nowDay) {
 				day++;
 				PlayerPrefs.SetInt (DayNumber, day);
 			} else {
@@ -156,7 +156,7 @@ public class DailyBonusCtrl : GameWindowInterface {
                 PlayerPrefs.SetInt(PlayerPrefsName, -1);
             }
 
-            if (nowRealDay - savedDay == 1)
+            if (nowRealDay - savedDay == 1 || System.DateTime.Now.AddDays(-1).DayOfYear == savedDay)
             {
                 PlayerPrefs.SetInt("NowDay", nowRealDay);
                 nowDayIndex++;
@@ -320,9 +320,9 @@ public class DailyBonusCtrl : GameWindowInterface {
 
         copyMoneyText.GetComponent<GetRewardAnim>().PlayAnim();
 
+        Main.Sington().GetUserData().money += nowDay.coins;
         DOVirtual.DelayedCall(3, () =>
         {
-            Main.Sington().GetUserData().money += nowDay.coins;
             nowDay.GetALLHas();
         }
         );

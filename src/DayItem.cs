@@ -113,11 +113,7 @@ public class DayItem : ZallalinComponent {
         copyMoneyText.GetComponent<GetRewardAnim>().PlayAnim();
 
 
-        DOVirtual.DelayedCall(3, () =>
-        {
-            Main.Sington().GetUserData().money += coins;
-        }
-        );
+        Main.Sington().GetUserData().money += coins;
 
         PlaySound();
         NotADHas();

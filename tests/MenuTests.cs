@@ -120,7 +120,7 @@ public class MenuTests : Play
         Assert.Equal(7, day1.childCount);
         Run("wait 2.9");
         Assert.Equal(6, day1.childCount);
-        Assert.Equal(1000, User.money);
+        Assert.Equal(1100, User.money);
         Run("wait 0.2");
         Assert.Equal(1100, User.money);
 
