@@ -204,11 +204,12 @@ public class CarParkGameRule : MonoBehaviour
                 time += Time.deltaTime;
             }
         }
-        // isFail makes the time-out fail flow start only once.
-        if (time <= 0 && isFail == false)
+        // isFail makes the time-out fail flow start only once; a completed mission (isPause) starts
+        // none, and its Kill cancels one already started.
+        if (time <= 0 && isFail == false && isPause == false)
         {
             isFail = true;
-            DOVirtual.DelayedCall(1,ShowFail1);
+            DOVirtual.DelayedCall(1,ShowFail1).SetId("GameFail");
         }
         // Gas bar shows Gas / MaxGas from the car's blackboard; MaxGas must not be zero.
         uiCtrl.SetGas(player.GetComponent<Blackboard>().GetValue<float>("Gas" ) / player.GetComponent<Blackboard>().GetValue<float>("MaxGas"));

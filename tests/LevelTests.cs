@@ -76,6 +76,16 @@ public class LevelTests : Play
     }
 
     [Fact]
+    public void MissionCompletedAsTheClockRunsOutWinsWithNoRescueOrFail()
+    {
+        StartLevel();
+        Run("wait 63.1", "post MissionComplete", "wait 6");
+        Assert.True(Shown("UI/Win/winOverButtons"));
+        Assert.Null(Find("Saveme/Panel"));
+        Assert.Null(Find("UI/Fail"));
+    }
+
+    [Fact]
     public void CrashTipsTheBusAndAnAdPutsThePlayerBack()
     {
         StartLevel();
