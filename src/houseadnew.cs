@@ -63,6 +63,10 @@ public class houseadnew : ZallalinComponent
 		WWW www = new WWW ("http://" + serviceUrl + "/md.request.php?s="+bannerid+"&o=YOUR_O_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		yield return www;
 		string[] arr = www.text.Split (new string[]{ "-vg-" }, System.StringSplitOptions.None);
+		if (arr.Length < 3) {
+			Debug.LogError ("house ad Error:" + www.error);
+			yield break;
+		}
 		bannerurl = arr [1].ToString ();
 		www = new WWW (arr [2].ToString ());
 		bannerimg = new Texture2D (300, 250, TextureFormat.RGB24, false);
@@ -70,7 +74,7 @@ public class houseadnew : ZallalinComponent
 		if (string.IsNullOrEmpty (www.error)) {
 			www.LoadImageIntoTexture (bannerimg);
 			GetComponent<Image> ().color = new Color(1,1,1,1);
-			Sprite adsprite = Sprite.Create (www.texture, new Rect (0, 0, 300, 250), new Vector2 (0.5f, 0.5f));
+			Sprite adsprite = Sprite.Create (bannerimg, new Rect (0, 0, bannerimg.width, bannerimg.height), new Vector2 (0.5f, 0.5f));
 			GetComponent<Image> ().sprite = adsprite;
 			GetComponent<Image> ().enabled = true;
 		} else {

@@ -37,7 +37,10 @@ public class vg_banner : MonoBehaviour
 
     public void clicked()
     {
-        StartCoroutine(makeclick());
+        if (blink != null)
+        {
+            StartCoroutine(makeclick());
+        }
     }
 
     public void closenow()
@@ -72,6 +75,11 @@ public class vg_banner : MonoBehaviour
         Debug.Log("Load banner for " + vg_interstitial.GBundleId);
         WWW www = new WWW(vg_interstitial.houseadslinkbanner + "/loadbannerrec.php?load=" + start + "&bid=" + vg_interstitial.GBundleId + "&deviceid=" + SystemInfo.deviceUniqueIdentifier);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error) || string.IsNullOrEmpty(www.text))
+        {
+            Debug.LogError("house ad Error:" + www.error);
+            yield break;
+        }
         XmlDocument doc = new XmlDocument();
         doc.LoadXml(www.text);
         XmlNodeList bannerinfo = doc.SelectNodes("banner");
