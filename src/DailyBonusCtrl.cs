@@ -339,7 +339,6 @@ public class DailyBonusCtrl : GameWindowInterface {
     }
 	public static bool IsGot()
 	{
-		int nowDayIndex = PlayerPrefs.GetInt(PlayerPrefsName, -1);
 		int nowDay = PlayerPrefs.GetInt("NowDay",0);
 		if (System.DateTime.Now.DayOfYear != nowDay) {
 			return false;

@@ -177,6 +177,6 @@ public class OiShowlPanel : MonoBehaviour
     public void OnBuyOil()
     {
         // Each notification creates another canvas instance.
-        GameObject temCanvas = (GameObject)Instantiate(Resources.Load("OilAddCanvas"));
+        Instantiate(Resources.Load("OilAddCanvas"));
     }
 }

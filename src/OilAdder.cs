@@ -141,7 +141,7 @@ public class OilAdder : ZallalinComponent
         else
         {
             // A gameOil of 30 with a MaxOil of 60 gives 50.
-            pesent = (100 * (Main.Sington().GetUserData().gameOil / (float)Main.Sington().GetUserData().MaxOil));
+            pesent = (100 * (Main.Sington().GetUserData().gameOil / Main.Sington().GetUserData().MaxOil));
         }
         return pesent;
     }

@@ -192,8 +192,7 @@ public class SceneSelectMap : MonoBehaviour {
         {
             // These paths must match the prefab hierarchy. Find returns null otherwise, and the
             // following SetActive throws.
-            var watchBtn_UNITY=this.transform.Find("BuyUnlock 1/WatchADUnlocck");
-            watchBtn_UNITY.gameObject.SetActive(true);
+            this.transform.Find("BuyUnlock 1/WatchADUnlocck").gameObject.SetActive(true);
             // The ad unlock is always offered for a locked map. The coin/real-money button is
             // offered only when Onlywatchad is false.
             if (!nowScene.Onlywatchad)
