@@ -112,7 +112,7 @@ public class CarParkGameRule : MonoBehaviour
             UITween.ShowTween("FreeModeUIC");
         }
 
-        GameObject FollowTarget = GameObject.Find("CarStartPoint");
+        GameObject startPoint = GameObject.Find("CarStartPoint");
 
         if (player == null)
         {
@@ -120,10 +120,10 @@ public class CarParkGameRule : MonoBehaviour
             userCar = player.GetComponent<RCCCarControllerV2>();
             followCamera.target = player.transform;
         }
-        player.transform.position = FollowTarget.transform.position;
-        player.transform.rotation = FollowTarget.transform.rotation;
+        player.transform.position = startPoint.transform.position;
+        player.transform.rotation = startPoint.transform.rotation;
         // Start marker is removed after the player is placed.
-        Destroy(FollowTarget);
+        Destroy(startPoint);
         missionCount = GameObject.FindGameObjectsWithTag("MissionPoint").Length;
         if (level == 1)
         {
@@ -294,14 +294,14 @@ public class CarParkGameRule : MonoBehaviour
     /// </summary>
     public void EatGasReward(NotificationCenter.Notification note)
     {
-        float tempHp = player.GetComponent<Blackboard>().GetValue<float>("Gas");
-        if (tempHp + EatGasreward >= player.GetComponent<Blackboard>().GetValue<float>("MaxGas"))
+        float tempGas = player.GetComponent<Blackboard>().GetValue<float>("Gas");
+        if (tempGas + EatGasreward >= player.GetComponent<Blackboard>().GetValue<float>("MaxGas"))
         {
             player.GetComponent<Blackboard>().SetValue("Gas", player.GetComponent<Blackboard>().GetValue<float>("MaxGas"));
         }
         else
         {
-            player.GetComponent<Blackboard>().SetValue("Gas", tempHp + EatGasreward);
+            player.GetComponent<Blackboard>().SetValue("Gas", tempGas + EatGasreward);
         }
     }
 
